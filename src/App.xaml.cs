@@ -1,0 +1,9 @@
+using System.Windows;
+
+
+namespace WarningTimer
+{
+  public partial class App : Application
+  {
+  }
+}
