@@ -20,9 +20,9 @@ namespace WarningTimer
         // Empty or non-numeric fields parse as 0, so a blank field means 0 hours or minutes.
         int.TryParse(this.tbHours.Text, out int H);
         int.TryParse(this.tbMinutes.Text, out int M);
-        // Clock-time mode always targets today; an hour above 23 or minute above 59 makes the
-        // DateTime constructor throw.
-        if (rbKindTime.IsChecked == true) return new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, H, M, 0);
+        // Clock-time mode counts from today's midnight, so an hour of 24 or more or a minute of 60
+        // or more carries over into the next day or hour instead of throwing.
+        if (rbKindTime.IsChecked == true) return new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day).AddHours(H).AddMinutes(M);
         else
         {
           // Rebuilds Now without milliseconds so the offset lands on a whole second.
