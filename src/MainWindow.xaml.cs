@@ -81,7 +81,7 @@ namespace WarningTimer
         Text = H + ":" + (M < 10 ? "0" : "") + M;
         // Seconds appear within the last Interval minutes before or after the event, or always
         // when ShowSeconds is set.
-        if (!(H != 0 || M >= Options.Interval) || Options.ShowSeconds) Text += ":" + (S < 10 ? "0" : "") + S;
+        if ((H == 0 && M < Options.Interval) || Options.ShowSeconds) Text += ":" + (S < 10 ? "0" : "") + S;
         if (DateTime.Now > Options.EventTime) Foreground = Options.BrushPast;
         else if (H == 0 && M < Options.Interval && S % 2 == 0) Foreground = Options.BrushFlashing;
       }
